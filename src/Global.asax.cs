@@ -13,5 +13,10 @@ namespace testBooksDb
             AreaRegistration.RegisterAllAreas();
             RegisterRoutes(RouteTable.Routes);
         }
+
+        public static void RegisterRoutes(RouteCollection routes)
+        {
+            routes.MapRoute("Default", "{controller}/{action}/{id}", new { controller = "Book", action = "Index", id = UrlParameter.Optional });
+        }
     }
 }

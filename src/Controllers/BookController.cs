@@ -108,6 +108,9 @@ namespace testBooksDb.Controllers
 		// GET: /Book/DeleteAuthorBook
 		public ActionResult DeleteAuthorBook(int id, string author)
 		{
+			if (author == null)
+				author = "None";
+
 			ViewData["BookID"] = db.Books.Select(b => new SelectListItem()
 			{
 				Value = b.BookID.ToString(),
