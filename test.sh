@@ -20,7 +20,7 @@ check "add author" 'get AddAuthor -d FirstName=Ann -d LastName=Lee | grep -q "An
 check "author list" 'get ViewAuthors | grep -q "Ann Lee"'
 check "empty author" 'get AddAuthor -d FirstName=Bob -d LastName= | grep -q "name=\"LastName\"" && ! get ViewAuthors | grep -q Bob'
 check "create book" 'get Create | grep -q "Faber</option>" && get Create -d Title=Dune -d Date=1965 -d PublisherID=1 | grep -q "Dune 1965 Penguin"'
-check "empty title" 'get Create -d Title= -d Date=1999 -d PublisherID=1 | grep -q "PublisherID.*Create$" && ! get Index | grep -q 1999'
+check "empty title" 'get Create -d Title= -d Date=1999 -d PublisherID=1 | grep -q "<li>.*value=\"1999\".*Create$" && ! get Index | grep -q 1999'
 check "book list" 'get ../ | grep -q Dune && get | grep -q Dune'
 check "details" 'get Details/1 | grep -q "Penguin" && get Details/1 | grep -q None'
 check "add author to book" 'get AddAuthorBook/1 | grep -q "Ann Lee" && get AddAuthorBook/1 -d BookID=1 -d AuthorID=1 > /dev/null && get Details/1 | grep -q "Ann Lee"'

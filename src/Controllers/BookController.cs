@@ -281,9 +281,10 @@ namespace testBooksDb.Controllers
 				db.SubmitChanges();
 				return RedirectToAction("Index");
 			}
-			catch
+			catch (Exception e)
 			{
-				return RedirectToAction("Create");
+				ModelState.AddModelError("", e.Message);
+				return Create();
 			}
 		}
 		//

@@ -1,3 +1,3 @@
 <%@ Page Inherits="System.Web.Mvc.ViewPage" %>
-<% using (Html.BeginForm()) { %>Title <%: Html.TextBox("Title") %> Date <%: Html.TextBox("Date") %> <%: Html.DropDownList("PublisherID") %> <input type="submit" /><% } %>
+<%: Html.ValidationSummary() %><% using (Html.BeginForm()) { %>Title <%: Html.TextBox("Title") %> Date <%: Html.TextBox("Date") %> <%: Html.DropDownList("PublisherID") %> <input type="submit" /><% } %>
 <%: Html.ActionLink("Books", "Index") %>
