@@ -8,8 +8,8 @@ cp -r src/. "$site"; rm -f "$site/App_Data/Books.db"
 trap 'kill $server' EXIT
 for i in $(seq 60); do curl -sf $u > /dev/null && break; sleep 1; done
 passed=0 failed=0
-# get PATH [curl args]: the page after redirects, then its URL, on one line
 check() { if eval "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi; }
+# get PATH [curl args]: the page after redirects, then its URL, on one line
 get() { curl -sL -w '%{url_effective}' "$u/$1" "${@:2}" | tr -d '\n'; }
 
 check "add publisher" 'get AddPublisher | grep -q "name=\"Name\"" && get AddPublisher -d Name=Penguin | grep -q Penguin'
