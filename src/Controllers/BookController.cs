@@ -172,15 +172,13 @@ namespace testBooksDb.Controllers
 
 			for (int i = 0; i < publishers.Count(); i++)
 			{
-				bool setSelected;
-				string title = books.First().Publisher.Name;
-				setSelected = ((pubsArr[i] == title) ? true : false);
+				string pubName = books.First().Publisher.Name;
 
 				SelectListItem item = new SelectListItem()
 				{
 					Text = pubsArr[i],
 					Value = i.ToString(),
-					Selected = setSelected
+					Selected = pubsArr[i] == pubName
 				};
 
 				pubsList.Add(item);
